@@ -20,15 +20,21 @@ namespace Configuration {
             // instead of racing for a name.
             string tempFileName = Path.GetTempFileName();
 
-            using (WebClient client = new WebClient()) {
-                // The download runs synchronously in the constructor; a network or HTTP failure
-                // throws from here and no provider is built.
-                client.DownloadFile(configUrl, tempFileName);
-            }
+            try {
+                using (WebClient client = new WebClient()) {
+                    // The download runs synchronously in the constructor; a network or HTTP failure
+                    // throws from here and no provider is built.
+                    client.DownloadFile(configUrl, tempFileName);
+                }
 
-            // All lookups are handed to a file provider over the downloaded copy, so settings stay
-            // fixed at the moment of download.
-            configProvider = new FileConfigurationProvider(tempFileName);
+                // All lookups are handed to a file provider over the downloaded copy, so settings stay
+                // fixed at the moment of download.
+                configProvider = new FileConfigurationProvider(tempFileName);
+            } finally {
+                // The file provider keeps what it read, so the temporary file goes whether the
+                // download succeeded or threw.
+                File.Delete(tempFileName);
+            }
         }
 
         /// <summary>

@@ -51,6 +51,10 @@ namespace Configuration.Tests {
                 }
             });
 
+            // Temporary files go to a folder of this test's own, which must be left empty.
+            string tempFolder = Directory.CreateTempSubdirectory().FullName;
+            string oldTempFolder = Environment.GetEnvironmentVariable("TMPDIR");
+            Environment.SetEnvironmentVariable("TMPDIR", tempFolder);
             HttpConfigurationProvider provider;
             try {
                 provider = new HttpConfigurationProvider(new Uri(prefix + "File.config"));
@@ -58,9 +62,13 @@ namespace Configuration.Tests {
                 Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)notFound.Response).StatusCode);
             } finally {
                 listener.Close();
+                Environment.SetEnvironmentVariable("TMPDIR", oldTempFolder);
             }
 
-            // The server is gone, so these answers come from the copy downloaded when built.
+            Assert.Empty(Directory.EnumerateFileSystemEntries(tempFolder));
+            Directory.Delete(tempFolder);
+
+            // The server and the downloaded file are gone, so these answers come from what was read when built.
             AssertFileValues(provider);
         }
 
